@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class AutoDisable : MonoBehaviour
+{
+
+
+	/// extends MonoBehaviour
+	public AutoDisable()
+	{
+	}
+
+	/// <summary>
+	/// Runs before Start on any other component, so the object begins the scene inactive until
+	/// something else activates it.
+	/// </summary>
+	public virtual void Awake()
+	{
+		((Component)this).gameObject.SetActive(false);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

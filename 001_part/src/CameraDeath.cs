@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class CameraDeath : MonoBehaviour
+{
+	public object gray;
+
+	public object master;
+
+	public bool isDead;
+
+	/// extends MonoBehaviour
+	public CameraDeath()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// Checked every frame; once life is 0 the gray effect stays on, since nothing here turns
+		// it off again.
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "life"), (object)0))
+		{
+			RuntimeServices.SetProperty(gray, "enabled", (object)true);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

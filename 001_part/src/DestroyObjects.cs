@@ -1,0 +1,60 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+/// <summary>
+/// Removes the object at start when its flagged item is already held, so collected items do not
+/// appear again.
+/// </summary>
+[Serializable]
+public class DestroyObjects : MonoBehaviour
+{
+	public object master;
+
+	public bool zero;
+
+	public bool one;
+
+	public bool two;
+
+	public bool three;
+
+	/// extends MonoBehaviour
+	public DestroyObjects()
+	{
+	}
+
+	public virtual void Start()
+	{
+		master = GameObject.FindWithTag("Master").GetComponent("Master");
+		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "sword")) && zero)
+		{
+			UnityEngine.Object.Destroy(((Component)this).gameObject);
+		}
+		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")) && one)
+		{
+			UnityEngine.Object.Destroy(((Component)this).gameObject);
+		}
+		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce2")) && two)
+		{
+			UnityEngine.Object.Destroy(((Component)this).gameObject);
+		}
+		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce3")) && three)
+		{
+			UnityEngine.Object.Destroy(((Component)this).gameObject);
+		}
+		// The object flagged three is also removed until both triforce1 and triforce2 are held.
+		if (!RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")) || !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce2")))
+		{
+			if (three)
+			{
+				UnityEngine.Object.Destroy(((Component)this).gameObject);
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
