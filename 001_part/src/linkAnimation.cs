@@ -47,8 +47,8 @@ public class linkAnimation : MonoBehaviour {
 		// Looked up every frame; a missing "Player" tag or LinkWalker makes the casts below throw.
 		link = (LinkWalker)GameObject.FindWithTag ("Player").GetComponent(typeof(LinkWalker));
 		
-		upDownAnim = ((LinkWalker)link).upDown;
-		leftRightAnim = ((LinkWalker)link).leftRight;
+		upDownAnim = (int)((LinkWalker)link).upDown;
+		leftRightAnim = (int)((LinkWalker)link).leftRight;
 		attackAnim = ((LinkWalker)link).attack;
 		hurtAnim = ((LinkWalker)link).enemy;
 		stairsAnim = ((LinkWalker)link).stairs;
