@@ -17,6 +17,13 @@ public class CameraDeath : MonoBehaviour
 	{
 	}
 
+	public virtual void Start()
+	{
+		// The Master is found by its tag, as the other scripts do; the gray effect is on this camera.
+		master = GameObject.FindWithTag("Master").GetComponent("Master");
+		gray = ((Component)this).GetComponent("GrayscaleEffect");
+	}
+
 	public virtual void Update()
 	{
 		// Checked every frame; once life is 0 the gray effect stays on, since nothing here turns

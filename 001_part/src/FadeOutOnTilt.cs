@@ -14,7 +14,7 @@ public class FadeOutOnTilt : MonoBehaviour
 	public virtual void  Update (){
 		// Either keyboard rotate axes or mouse movement count as a tilt; same startTime guard as
 		// on move.
-		if ((Input.GetAxis("Rotate X") != 0 || Input.GetAxis("Rotate Y") != 0 || Input.GetAxis("Mouse X") != 0    || Input.GetAxis("Mouse Y") != 0)	&& !(Time.time <= startTimer + startTime))
+		if ((Input.GetAxis("RotateX") != 0 || Input.GetAxis("RotateY") != 0 || Input.GetAxis("Mouse X") != 0    || Input.GetAxis("Mouse Y") != 0)	&& !(Time.time <= startTimer + startTime))
 			iTween.FadeTo ( this.gameObject , iTween.Hash ( "alpha" , 0  , "time" , fadeInTime , "delay" , delayTime , "onComplete" , "destroy" ) ) ;
 	}
 	public virtual void  destroy (){

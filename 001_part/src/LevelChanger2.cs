@@ -13,6 +13,8 @@ public class LevelChanger2 : MonoBehaviour
 		if (Input.GetKey ("l")) {
 			Application.LoadLevel ("Lost Hills 2");
 		}
+		// lostWoods follows the Master's counter, which loopCharacter counts on level 6.
+		lostWoods = ((Master)GameObject.FindWithTag ("Master").GetComponent(typeof(Master))).counter;
 		// Reveals the stairs once when lostWoods reaches 4; done keeps the sound from replaying.
 		if (lostWoods >= 4 && !done) {	
 			
