@@ -124,7 +124,7 @@ public static class Scenes
 		mover.swordShot = shot;
 		mover.sparkle = sparkle;
 		mover.hit = mover.dead = mover.block = Sound;
-		EnemyAnimation animation = Thing("Graphic", 0, 0, parent: enemy).AddComponent<EnemyAnimation>();
+		EnemyAnimation animation = Thing("EnemyGraphic", 0, 0, parent: enemy).AddComponent<EnemyAnimation>();
 		animation.enemy = enemy;
 		animation.fps = 8;
 		animation.normalEnemy = new Texture();

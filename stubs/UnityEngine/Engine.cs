@@ -219,6 +219,7 @@ namespace UnityEngine
 				foreach (FieldInfo field in Fields(twin))
 					if (field.GetValue(twin) is Object o && twins.TryGetValue(o, out Object inCopy))
 						field.SetValue(twin, inCopy);
+			copy.name += "(Clone)";
 			copy.transform.localPosition = position;
 			copy.transform.localRotation = rotation;
 			copy.SetActive(true);
@@ -227,7 +228,7 @@ namespace UnityEngine
 
 		static GameObject Copy(GameObject original, Dictionary<Object, Object> twins)
 		{
-			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag, activeSelf = original.activeSelf };
+			var copy = new GameObject(original.name) { tag = original.tag, activeSelf = original.activeSelf };
 			twins[original] = copy;
 			foreach (Component component in original.components)
 			{
