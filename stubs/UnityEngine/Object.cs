@@ -100,8 +100,6 @@ namespace UnityEngine
 
 		public new string name => gameObject.name;
 
-		public string tag => gameObject.tag;
-
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
