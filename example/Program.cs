@@ -1,5 +1,6 @@
 // The start: does the engine's part. Makes the Master, loads the OverWorld, plays an input script
-// (the file named by the first argument, else standard input), then prints what is left.
+// (the file named by the first argument, else standard input), then prints what is left, a GUIText
+// with its text.
 using System;
 using System.IO;
 using System.Reflection;
@@ -14,7 +15,10 @@ public static class Program
 		for (string line; (line = input.ReadLine()) != null;)
 			Scenes.Play(line);
 		foreach (GameObject o in Engine.Roots())
-			Console.WriteLine(o.name + " " + o.transform.position);
+		{
+			GUIText text = o.GetComponent<GUIText>();
+			Console.WriteLine(o.name + " " + o.transform.position + (text ? " \"" + text.text + "\"" : ""));
+		}
 		foreach (FieldInfo field in typeof(Master).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			Console.WriteLine("Master." + field.Name + " = " + field.GetValue(master));
 	}

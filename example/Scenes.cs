@@ -105,10 +105,23 @@ public static class Scenes
 		return link;
 	}
 
+	/// <summary>The camera with its death greying, and the life meter.</summary>
 	static GameObject Camera()
 	{
 		GameObject camera = Make("Main Camera", 0, 0, "MainCamera");
 		camera.AddComponent<AudioSource>().Play();
+		camera.AddComponent<CameraDeath>();
+		camera.AddComponent<GrayscaleEffect>().enabled = false;
+		GameObject lifeMeter = Make("LifeMeter", 0, 0);
+		lifeMeter.AddComponent<GUITexture>();
+		LifeMeter meter = lifeMeter.AddComponent<LifeMeter>();
+		meter.life0 = new Texture2D();
+		meter.life1 = new Texture2D();
+		meter.life2 = new Texture2D();
+		meter.life3 = new Texture2D();
+		meter.life4 = new Texture2D();
+		meter.life5 = new Texture2D();
+		meter.life6 = new Texture2D();
 		return camera;
 	}
 
@@ -141,18 +154,6 @@ public static class Scenes
 		follow.message2 = Prefab(Thing("message2", 0, 0, parent: camera));
 		follow.message3 = Prefab(Thing("message3", 0, 0, parent: camera));
 		follow.message4 = Prefab(Thing("message4", 0, 0, parent: camera));
-		camera.AddComponent<CameraDeath>();
-		camera.AddComponent<GrayscaleEffect>().enabled = false;
-		GameObject lifeMeter = Make("LifeMeter", 0, 0);
-		lifeMeter.AddComponent<GUITexture>();
-		LifeMeter meter = lifeMeter.AddComponent<LifeMeter>();
-		meter.life0 = new Texture2D();
-		meter.life1 = new Texture2D();
-		meter.life2 = new Texture2D();
-		meter.life3 = new Texture2D();
-		meter.life4 = new Texture2D();
-		meter.life5 = new Texture2D();
-		meter.life6 = new Texture2D();
 		Make("Entrance1", -35, 50, "Stairs").AddComponent<Collider>();
 		Make("Entrance2", -165, 180, "Stairs").AddComponent<Collider>();
 		Make("Entrance3", 195, 180, "Stairs").AddComponent<Collider>();
@@ -160,6 +161,7 @@ public static class Scenes
 		Make("Exit2", -160, -190, "Stairs").AddComponent<Collider>();
 		Make("Exit3", 160, -190, "Stairs").AddComponent<Collider>();
 		Make("LostHills", -60, -40, "Stairs").AddComponent<Collider>();
+		Make("LostRoads", 0, -40, "Stairs").AddComponent<Collider>();
 		Make("LostWoods", 60, -40, "Stairs").AddComponent<Collider>();
 		Thing("Sword", 0, -130, "Item").AddComponent<DestroyObjects>().zero = true;
 		FlickerOut flicker = Thing("SwordFlicker", 0, -130).AddComponent<FlickerOut>();
@@ -172,15 +174,21 @@ public static class Scenes
 		Thing("Triforce 3", 0, -100, "Triforce").AddComponent<DestroyObjects>().three = true;
 		Thing("Heart", 40, -20, "Heart");
 		Thing("MoveHint", 0, 20).AddComponent<FadeOutOnMove>();
+		Cloud(0, 120, Make("EnemyMax", 80, 180), Make("EnemyMin", -80, 60));
+	}
+
+	/// <summary>An enemy cloud bounded by max and min, with its five enemies, their shot, sparkle and heart.</summary>
+	static void Cloud(float x, float z, GameObject max, GameObject min)
+	{
 		GameObject shot = Prefab(Thing("Shot", 0, 0));
 		shot.AddComponent<ShotMover>();
 		Make("Projectile", 0, 0, "Projectile", shot).AddComponent<Collider>();
 		GameObject sparkle = Prefab(Thing("Sparkle", 0, 0));
 		sparkle.AddComponent<EnemyDestroyed>().heartDrop = Prefab(Thing("Heart", 0, 0, "Heart"));
-		EnemyCreated cloud = Thing("Cloud", 0, 120).AddComponent<EnemyCreated>();
+		EnemyCreated cloud = Thing("Cloud", x, z).AddComponent<EnemyCreated>();
 		cloud.cloudEnd = new Material();
-		cloud.max = Make("EnemyMax", 80, 180);
-		cloud.min = Make("EnemyMin", -80, 60);
+		cloud.max = max;
+		cloud.min = min;
 		cloud.enemy1 = Enemy("Enemy1", false, shot, sparkle);
 		cloud.enemy2 = Enemy("Enemy2", false, shot, sparkle);
 		cloud.enemy3 = Enemy("Enemy3", false, shot, sparkle);
@@ -188,7 +196,7 @@ public static class Scenes
 		cloud.enemy5 = Enemy("ArmouredEnemy", true, shot, sparkle);
 	}
 
-	/// <summary>The looping areas and dungeons: Link and the four turned copies that loopCharacter spawns.</summary>
+	/// <summary>The looping areas and dungeons: Link and the four turned copies that loopCharacter spawns; the Lost Hills and Woods hold a secret.</summary>
 	static void Area(string name)
 	{
 		GameObject[] links = { Link(0), Prefab(Link(0)), Prefab(Link(1)), Prefab(Link(2)), Prefab(Link(3)) };
@@ -201,17 +209,22 @@ public static class Scenes
 			loop.link180Prefab = links[3];
 			loop.link270Prefab = links[4];
 		}
-		Make("Max", 80, 60);
-		Make("Min", -80, -60);
+		// Dungeon2-1 is two screens high and LostRoads three wide, for level 7's and level 9's shifted copies.
+		float width = name == "LostRoads" ? 240 : 80;
+		float height = name == "Dungeon2-1" ? 120 : 60;
+		GameObject max = Make("Max", width, height);
+		GameObject min = Make("Min", -width, -height);
 		Camera();
-		if (name != "LostWoods")
+		if (name.StartsWith("Dungeon"))
+			Cloud(0, 0, max, min);
+		if (name != "LostHills" && name != "LostWoods")
 			return;
 		GameObject changer = Make("LevelChanger", 0, 0);
 		changer.AddComponent<AudioSource>();
 		LevelChanger2 secret = changer.AddComponent<LevelChanger2>();
 		secret.secret = Sound;
 		secret.secretBush = Thing("SecretBush", 0, 30);
-		secret.secretStairs = Prefab(Make("Dungeon2-1", 0, 30, "Stairs"));
+		secret.secretStairs = Prefab(Make(name == "LostHills" ? "Dungeon1-1" : "Dungeon2-1", 0, 30, "Stairs"));
 		secret.secretStairs.AddComponent<Collider>();
 	}
 

@@ -108,6 +108,9 @@ public class RuleTests : IDisposable
 		Assert.Equal(2, master.counter);
 		Play.Leg(0, -58, "Vertical=-1");
 		Assert.Equal(0, master.counter);
+		for (int i = 0; i < 4; i++)
+			Play.Leg(0, 58, "Vertical=1");
+		Assert.NotNull(GameObject.Find("Dungeon1-1"));
 	}
 
 	[Fact]
@@ -122,6 +125,9 @@ public class RuleTests : IDisposable
 		Assert.Equal(2, copy.GetComponent<LinkWalker>().direction);
 		Assert.Equal(74.99f, copy.transform.position.x, 1);
 		Assert.Equal(-90f, copy.transform.position.z, 1);
+		Play.Run(10, "Horizontal=1");
+		Assert.True(copy != null);
+		Assert.True(copy.transform.position.x < 74.5f);
 	}
 
 	[Fact]
@@ -135,5 +141,20 @@ public class RuleTests : IDisposable
 		GameObject copy = GameObject.Find("Link(Clone)");
 		Assert.Equal(-160f, copy.transform.position.x, 1);
 		Assert.Equal(-65f, copy.transform.position.z, 1);
+		Play.Run(10);
+		Assert.True(copy != null);
+	}
+
+	[Fact]
+	public void ADungeonCloudHatchesWithoutLinkInItsBoundsAndTheMeterMoves()
+	{
+		Play.New();
+		Play.Load("Dungeon1-1", 4);
+		GameObject link = Play.Link;
+		link.SetActive(false);
+		Play.Put(link, 200, 0);
+		Play.Run(130);
+		Assert.Equal(1, Play.Count("Enemy"));
+		Assert.Equal(0.81f, Play.Get<LifeMeter>("LifeMeter").transform.position.x, 2);
 	}
 }
