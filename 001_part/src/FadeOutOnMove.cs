@@ -9,11 +9,10 @@ public class FadeOutOnMove : MonoBehaviour
 	public float delayTime;
 	public float fadeInTime = 1.0f;
 	public virtual void  Start (){
-		float time = Time.time ;
+		startTimer = Time.time ;
 	}
 	public virtual void  Update (){
-		// startTimer is never set, so the guard only waits until startTime seconds of play have
-		// passed.
+		// Waits startTime seconds from the hint's own start.
 		if ((Input.GetAxis("Horizontal") != 0 || Input.GetAxis("Vertical") != 0) && !(Time.time <= startTimer + startTime))
 			iTween.FadeTo ( this.gameObject , iTween.Hash ( "alpha" , 0  , "time" , fadeInTime , "delay" , delayTime , "onComplete" , "destroy" ) ) ;
 	}

@@ -9,7 +9,7 @@ public class FadeOutOnTilt : MonoBehaviour
 	public float delayTime;
 	public float fadeInTime = 1.0f;
 	public virtual void  Start (){
-		float time = Time.time ;
+		startTimer = Time.time ;
 	}
 	public virtual void  Update (){
 		// Either keyboard rotate axes or mouse movement count as a tilt; same startTime guard as

@@ -397,9 +397,9 @@ public class LinkWalker : MonoBehaviour
         }
 
         ;
-        // Also true while item is already set, so a second trigger entry during a pickup repeats
-        // the pickup block for that collider too.
-        if (((other).gameObject.tag == "Item" || this.item))
+        // Refused while item is already set, so a second trigger entry during a pickup is not
+        // taken as an item.
+        if (((other).gameObject.tag == "Item" && !this.item))
         {
             this.item = true;
             Debug.Log((RuntimeServices.op_Addition((RuntimeServices.op_Addition((RuntimeServices.op_Addition(Time.time, " - Link picked up the ")), other.name)), "!")));
@@ -438,9 +438,9 @@ public class LinkWalker : MonoBehaviour
         }
 
         ;
-        // Also true while triforce is already set, so any trigger entered during the relic
-        // sequence runs this block again for that collider.
-        if (((other).gameObject.tag == "Triforce" || this.triforce))
+        // Refused while triforce is already set, so a trigger entered during the relic sequence
+        // does not run this block again.
+        if (((other).gameObject.tag == "Triforce" && !this.triforce))
         {
             // The count and life reset happen immediately, before the wait, so triforceCount
             // already includes this relic when checked below.
