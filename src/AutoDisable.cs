@@ -19,7 +19,7 @@ public class AutoDisable : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public virtual void Main()

@@ -15,7 +15,7 @@ public class AutoTyper : MonoBehaviour
 	/// extends MonoBehaviour
 	public AutoTyper()
 	{
-		letterPause = 0.200000f;
+		letterPause = 0.2f;
 	}
 
 	public virtual void Start()
@@ -30,17 +30,17 @@ public class AutoTyper : MonoBehaviour
 		// An empty message gives zero letters and the loop ends at once; a null message throws
 		// here.
 		char[] letters = typedMessage.ToCharArray();
-		int letterCount = ((Array)letters).Length;
+		int letterCount = letters.Length;
 		while (i < letterCount)
 		{
-			((Component)this).GetComponent<GUIText>().text = RuntimeServices.op_Addition(((Component)this).GetComponent<GUIText>().text, (object)letters[i]);
-			if ((((UnityEngine.Object)textSound) != null))
+			GetComponent<GUIText>().text = RuntimeServices.op_Addition(GetComponent<GUIText>().text, letters[i]);
+			if (textSound != null)
 			{
-				((Component)this).GetComponent<AudioSource>().PlayOneShot(textSound);
+				GetComponent<AudioSource>().PlayOneShot(textSound);
 			}
 			// With the default pause of 0.2 seconds, a 10-letter message takes about 2 seconds to
 			// finish.
-			yield return (object)new WaitForSeconds(letterPause);
+			yield return new WaitForSeconds(letterPause);
 			i++;
 		}
 	}

@@ -21,16 +21,16 @@ public class CameraDeath : MonoBehaviour
 	{
 		// The Master is found by its tag, as the other scripts do; the gray effect is on this camera.
 		master = GameObject.FindWithTag("Master").GetComponent("Master");
-		gray = ((Component)this).GetComponent("GrayscaleEffect");
+		gray = GetComponent("GrayscaleEffect");
 	}
 
 	public virtual void Update()
 	{
 		// Checked every frame; once life is 0 the gray effect stays on, since nothing here turns
 		// it off again.
-		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "life"), (object)0))
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "life"), 0))
 		{
-			RuntimeServices.SetProperty(gray, "enabled", (object)true);
+			RuntimeServices.SetProperty(gray, "enabled", true);
 		}
 	}
 

@@ -58,7 +58,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("z", (object)120f);
 			moveArgs.Add("time", (object)0.000000f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			down = false;
 			up = true;
 		}
@@ -68,7 +68,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("z", (object)0f);
 			moveArgs.Add("time", (object)0.000000f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			up = false;
 			down = true;
 		}
@@ -78,7 +78,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("x", (object)160f);
 			moveArgs.Add("time", (object)0.000000f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			left = false;
 			middle = false;
 			right = true;
@@ -91,7 +91,7 @@ public class CameraFollow : MonoBehaviour
 				moveArgs.Add("x", (object)0f);
 				moveArgs.Add("time", (object)0.000000f);
 				moveArgs.Add("easetype", (object)"linear");
-				iTween.MoveTo(((Component)this).gameObject, moveArgs);
+				iTween.MoveTo(gameObject, moveArgs);
 				left = false;
 				middle = true;
 				right = false;
@@ -103,7 +103,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("x", (object)(-160f));
 			moveArgs.Add("time", (object)0.000000f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			left = true;
 			middle = false;
 			right = false;
@@ -121,7 +121,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("z", (object)120f);
 			moveArgs.Add("time", (object)1f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			down = false;
 			up = true;
 		}
@@ -135,7 +135,7 @@ public class CameraFollow : MonoBehaviour
 				moveArgs.Add("z", (object)0f);
 				moveArgs.Add("time", (object)1f);
 				moveArgs.Add("easetype", (object)"linear");
-				iTween.MoveTo(((Component)this).gameObject, moveArgs);
+				iTween.MoveTo(gameObject, moveArgs);
 				up = false;
 				down = true;
 			}
@@ -148,7 +148,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("z", (object)(-120f));
 			moveArgs.Add("time", (object)0.000000f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			underground = true;
 			// Each column shows its own hint when its item is still missing: left for triforce1,
 			// middle for sword, right for triforce2.
@@ -187,7 +187,7 @@ public class CameraFollow : MonoBehaviour
 				moveArgs.Add("z", (object)120f);
 				moveArgs.Add("time", (object)0.000000f);
 				moveArgs.Add("easetype", (object)"linear");
-				iTween.MoveTo(((Component)this).gameObject, moveArgs);
+				iTween.MoveTo(gameObject, moveArgs);
 			}
 			if (down)
 			{
@@ -195,7 +195,7 @@ public class CameraFollow : MonoBehaviour
 				moveArgs.Add("z", (object)0f);
 				moveArgs.Add("time", (object)0.000000f);
 				moveArgs.Add("easetype", (object)"linear");
-				iTween.MoveTo(((Component)this).gameObject, moveArgs);
+				iTween.MoveTo(gameObject, moveArgs);
 			}
 			underground = false;
 			if (left)
@@ -222,7 +222,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("x", (object)160f);
 			moveArgs.Add("time", (object)1f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			left = false;
 			middle = false;
 			right = true;
@@ -235,7 +235,7 @@ public class CameraFollow : MonoBehaviour
 				moveArgs.Add("x", (object)0f);
 				moveArgs.Add("time", (object)1f);
 				moveArgs.Add("easetype", (object)"linear");
-				iTween.MoveTo(((Component)this).gameObject, moveArgs);
+				iTween.MoveTo(gameObject, moveArgs);
 				left = false;
 				middle = true;
 				right = false;
@@ -247,7 +247,7 @@ public class CameraFollow : MonoBehaviour
 			moveArgs.Add("x", (object)(-160f));
 			moveArgs.Add("time", (object)1f);
 			moveArgs.Add("easetype", (object)"linear");
-			iTween.MoveTo(((Component)this).gameObject, moveArgs);
+			iTween.MoveTo(gameObject, moveArgs);
 			left = true;
 			middle = false;
 			right = false;

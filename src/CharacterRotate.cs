@@ -22,7 +22,7 @@ public class CharacterRotate : MonoBehaviour
 
 	public virtual void Update()
 	{
-		((Component)this).transform.Rotate((new Vector3(0f, Input.GetAxis("RotateX"), Input.GetAxis("RotateY")) * Time.deltaTime) * speed);
+		transform.Rotate((new Vector3(0f, Input.GetAxis("RotateX"), Input.GetAxis("RotateY")) * Time.deltaTime) * speed);
 	}
 
 	public virtual void Main()

@@ -30,26 +30,26 @@ public class DestroyObjects : MonoBehaviour
 		master = GameObject.FindWithTag("Master").GetComponent("Master");
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "sword")) && zero)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")) && one)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce2")) && two)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 		if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce3")) && three)
 		{
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 		// The object flagged three is also removed until both triforce1 and triforce2 are held.
 		if (!RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce1")) || !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(master, "triforce2")))
 		{
 			if (three)
 			{
-				UnityEngine.Object.Destroy(((Component)this).gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

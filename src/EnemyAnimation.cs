@@ -45,22 +45,22 @@ public class EnemyAnimation : MonoBehaviour
 		hurtAnim = ((EnemyMover)enemy.GetComponent(typeof(EnemyMover))).swordHit;
 		enemySpeed = ((CharacterController)enemy.GetComponent(typeof(CharacterController))).velocity;
 		// Movement along z takes priority over x, so diagonal movement uses the z facing.
-		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), (object)0)))
+		if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 0, 0, 2, fps);
 			enemyTurn = 0;
 		}
-		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), (object)0)))
+		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "z"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 2, 0, 2, fps);
 			enemyTurn = 2;
 		}
-		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), (object)0)))
+		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 1, 0, 2, fps);
 			enemyTurn = 1;
 		}
-		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), (object)0)))
+		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(enemySpeed, "x"), 0)))
 		{
 			SetSpriteAnimation(2, 4, 3, 0, 2, fps);
 			enemyTurn = 3;
@@ -73,23 +73,23 @@ public class EnemyAnimation : MonoBehaviour
 		}
 		if (hurtAnim)
 		{
-			((Component)this).GetComponent<Renderer>().material.mainTexture = hurtEnemy;
+			GetComponent<Renderer>().material.mainTexture = hurtEnemy;
 			// Each hurt frame picks one channel fixed at 0.5 and randomizes the other two, giving
 			// a flicker of colors.
 			int colorChoice = UnityEngine.Random.Range(0, 3);
 			if (colorChoice == 0)
 			{
-				((Component)this).GetComponent<Renderer>().material.SetColor("_Emission", new Color(0.500000f, UnityEngine.Random.Range(0.000000f, 0.500000f), UnityEngine.Random.Range(0.000000f, 0.500000f), 1f));
+				GetComponent<Renderer>().material.SetColor("_Emission", new Color(0.5f, UnityEngine.Random.Range(0f, 0.5f), UnityEngine.Random.Range(0f, 0.5f), 1f));
 			}
 			else
 			{
 				if (colorChoice == 1)
 				{
-					((Component)this).GetComponent<Renderer>().material.SetColor("_Emission", new Color(UnityEngine.Random.Range(0.000000f, 0.500000f), 0.500000f, UnityEngine.Random.Range(0.000000f, 0.500000f), 1f));
+					GetComponent<Renderer>().material.SetColor("_Emission", new Color(UnityEngine.Random.Range(0f, 0.5f), 0.5f, UnityEngine.Random.Range(0f, 0.5f), 1f));
 				}
 				else
 				{
-					((Component)this).GetComponent<Renderer>().material.SetColor("_Emission", new Color(UnityEngine.Random.Range(0.000000f, 0.500000f), UnityEngine.Random.Range(0.000000f, 0.500000f), 0.500000f, 1f));
+					GetComponent<Renderer>().material.SetColor("_Emission", new Color(UnityEngine.Random.Range(0f, 0.5f), UnityEngine.Random.Range(0f, 0.5f), 0.5f, 1f));
 				}
 			}
 			hurting = true;
@@ -98,8 +98,8 @@ public class EnemyAnimation : MonoBehaviour
 		// the hit ends.
 		if (!hurtAnim && hurting)
 		{
-			((Component)this).GetComponent<Renderer>().material.mainTexture = normalEnemy;
-			((Component)this).GetComponent<Renderer>().material.SetColor("_Emission", new Color(0.500000f, 0.500000f, 0.500000f, 1f));
+			GetComponent<Renderer>().material.mainTexture = normalEnemy;
+			GetComponent<Renderer>().material.SetColor("_Emission", new Color(0.5f, 0.5f, 0.5f, 1f));
 			hurting = false;
 		}
 	}
@@ -109,14 +109,14 @@ public class EnemyAnimation : MonoBehaviour
 		// Example: with fps 8 at time 1.3, frameIndex is 10, and 10 % 2 gives frame 0.
 		int frameIndex = (int)(Time.time * fps);
 		frameIndex %= totalCells;
-		Vector2 cellSize = new Vector2(1.000000f / colCount, 1.000000f / rowCount);
+		Vector2 cellSize = new Vector2(1f / colCount, 1f / rowCount);
 		int column = frameIndex % colCount;
 		int row = frameIndex / colCount;
 		// V is flipped because texture offsets start at the bottom; with 4 rows, row 2 gives y = 1
 		// - 0.25 - 0.5 = 0.25.
-		offset = new Vector2((column + colNumber) * cellSize.x, 1.000000f - cellSize.y - (row + rowNumber) * cellSize.y);
-		((Component)this).GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
-		((Component)this).GetComponent<Renderer>().material.SetTextureScale("_MainTex", cellSize);
+		offset = new Vector2((column + colNumber) * cellSize.x, 1f - cellSize.y - (row + rowNumber) * cellSize.y);
+		GetComponent<Renderer>().material.SetTextureOffset("_MainTex", offset);
+		GetComponent<Renderer>().material.SetTextureScale("_MainTex", cellSize);
 	}
 
 	public virtual void Main()

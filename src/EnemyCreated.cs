@@ -48,7 +48,7 @@ public class EnemyCreated : MonoBehaviour
 	public EnemyCreated()
 	{
 		enemyNumber = 1;
-		hatchTime = 0.250000f;
+		hatchTime = 0.25f;
 		hatchDelay = 1f;
 		buffer = 20;
 	}
@@ -62,20 +62,20 @@ public class EnemyCreated : MonoBehaviour
 		// buffer keeps the spawn point 20 units inside the bounds; bounds narrower than 40 invert
 		// the range.
 		float randomX = UnityEngine.Random.Range(min.transform.position.x + buffer, max.transform.position.x - buffer);
-		Vector3 position = ((Component)this).transform.position;
+		Vector3 position = transform.position;
 		position.x = randomX;
-		((Component)this).transform.position = position;
+		transform.position = position;
 		float randomZ = UnityEngine.Random.Range(min.transform.position.z + buffer, max.transform.position.z - buffer);
-		position = ((Component)this).transform.position;
+		position = transform.position;
 		position.z = randomZ;
-		((Component)this).transform.position = position;
+		transform.position = position;
 	}
 
 	public virtual void Update()
 	{
 		// On level 2 the countdown starts only once the hero is strictly inside the bounds; other
 		// levels start at once.
-		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "level"), (object)2))
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "level"), 2))
 		{
 			if (!(link.transform.position.x >= max.transform.position.x))
 			{
@@ -92,7 +92,7 @@ public class EnemyCreated : MonoBehaviour
 				}
 			}
 		}
-		if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "level"), (object)2) && !hatching)
+		if (!RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(master, "level"), 2) && !hatching)
 		{
 			countdownTimer = Time.time;
 			hatching = true;
@@ -101,53 +101,53 @@ public class EnemyCreated : MonoBehaviour
 		// delay of 1, that is at 1.75 s and the spawn is at 2.0 s.
 		if (!(Time.time - countdownTimer <= totalTime - hatchTime + hatchDelay) && hatching)
 		{
-			((Component)this).GetComponent<Renderer>().material = cloudEnd;
+			GetComponent<Renderer>().material = cloudEnd;
 			if (!(Time.time - countdownTimer <= totalTime + hatchDelay))
 			{
 				// The integer Range excludes 5, so choices run 0 to 4, one for each prefab.
 				int enemyChoice = UnityEngine.Random.Range(0, 5);
 				if (enemyChoice == 0)
 				{
-					GameObject newEnemy = (GameObject)UnityEngine.Object.Instantiate(enemy1, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+					GameObject newEnemy = Instantiate(enemy1, transform.position, Quaternion.identity);
 					((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).max = max;
 					((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).min = min;
-					UnityEngine.Object.Destroy(((Component)this).gameObject);
+					Destroy(gameObject);
 				}
 				else
 				{
 					if (enemyChoice == 1)
 					{
-						GameObject newEnemy = (GameObject)UnityEngine.Object.Instantiate(enemy2, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+						GameObject newEnemy = Instantiate(enemy2, transform.position, Quaternion.identity);
 						((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).max = max;
 						((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).min = min;
-						UnityEngine.Object.Destroy(((Component)this).gameObject);
+						Destroy(gameObject);
 					}
 					else
 					{
 						if (enemyChoice == 2)
 						{
-							GameObject newEnemy = (GameObject)UnityEngine.Object.Instantiate(enemy3, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+							GameObject newEnemy = Instantiate(enemy3, transform.position, Quaternion.identity);
 							((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).max = max;
 							((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).min = min;
-							UnityEngine.Object.Destroy(((Component)this).gameObject);
+							Destroy(gameObject);
 						}
 						else
 						{
 							if (enemyChoice == 3)
 							{
-								GameObject newEnemy = (GameObject)UnityEngine.Object.Instantiate(enemy4, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+								GameObject newEnemy = Instantiate(enemy4, transform.position, Quaternion.identity);
 								((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).max = max;
 								((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).min = min;
-								UnityEngine.Object.Destroy(((Component)this).gameObject);
+								Destroy(gameObject);
 							}
 							else
 							{
 								if (enemyChoice == 4)
 								{
-									GameObject newEnemy = (GameObject)UnityEngine.Object.Instantiate(enemy5, ((Component)this).transform.position, Quaternion.Euler(0f, 0f, 0f));
+									GameObject newEnemy = Instantiate(enemy5, transform.position, Quaternion.identity);
 									((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).max = max;
 									((EnemyMover)newEnemy.GetComponent(typeof(EnemyMover))).min = min;
-									UnityEngine.Object.Destroy(((Component)this).gameObject);
+									Destroy(gameObject);
 								}
 							}
 						}

@@ -17,7 +17,7 @@ public class EnemyDestroyed : MonoBehaviour
 	/// extends MonoBehaviour
 	public EnemyDestroyed()
 	{
-		totalTime = 0.500000f;
+		totalTime = 0.5f;
 	}
 
 	public virtual void Start()
@@ -35,10 +35,10 @@ public class EnemyDestroyed : MonoBehaviour
 			// told of each drop.
 			if (UnityEngine.Random.Range(0, 4) == 0)
 			{
-				GameObject heart = (GameObject)UnityEngine.Object.Instantiate(heartDrop, ((Component)this).transform.position, Quaternion.Euler(0f, 180f, 0f));
+				Instantiate(heartDrop, transform.position, Quaternion.Euler(0f, 180f, 0f));
 				UnityRuntimeServices.Invoke(master, "dropPlus", new object[0], typeof(MonoBehaviour));
 			}
-			UnityEngine.Object.Destroy(((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 	}
 

@@ -47,7 +47,7 @@ public class Master : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		UnityEngine.Object.DontDestroyOnLoad(((Component)this).gameObject);
+		DontDestroyOnLoad(gameObject);
 	}
 
 	public virtual void counterPlus()
