@@ -45,45 +45,44 @@ public class EnemyMover : MonoBehaviour
 	}
 	// Update is called once per frame
 	public virtual void  Update (){
-		bool be  = true ;
 		// Once the player's life on Master reaches zero, every enemy removes itself.
 		if ( ((dynamic)master).life == 0 )
-			UnityEngine.Object.Destroy ( this.gameObject ) ;
+			Destroy ( this.gameObject ) ;
 
 		// A new choice is made only every 51 moved frames; timer stops counting during sword
 		// knockback, so the pause lengthens.
 		if (timer > 50) {
 			// The shot chosen last round is fired now, before the new direction, so it uses the
 			// facing held while standing still.
-			if (shot == be ) {
+			if (shot) {
 				if (oldDirection == 0){
 					// Spawned 10 units above the enemy; the shot gets the same bounds so it can
 					// stop at them too.
-					GameObject o = (GameObject)(UnityEngine.Object.Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  , 0  , 0  ) )) ;
-					dynamic _o = o.GetComponent ("ShotMover") ;
-					_o.max = max ;
-					_o.min = min ;
+					GameObject newShot = Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.identity ) ;
+					dynamic shotMover = newShot.GetComponent ("ShotMover") ;
+					shotMover.max = max ;
+					shotMover.min = min ;
 				}
 
 				if (oldDirection == 1){
-					GameObject o = (GameObject)(UnityEngine.Object.Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  ,90  , 0  ) )) ;
-					dynamic _o = o.GetComponent ("ShotMover") ;
-					_o.max = max ;
-					_o.min = min ;
+					GameObject newShot = Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  ,90  , 0  ) ) ;
+					dynamic shotMover = newShot.GetComponent ("ShotMover") ;
+					shotMover.max = max ;
+					shotMover.min = min ;
 				}
 
 				if (oldDirection == 2){
-					GameObject o = (GameObject)(UnityEngine.Object.Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  ,180  , 0  ) )) ;
-					dynamic _o = o.GetComponent ("ShotMover") ;
-					_o.max = max ;
-					_o.min = min ;
+					GameObject newShot = Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  ,180  , 0  ) ) ;
+					dynamic shotMover = newShot.GetComponent ("ShotMover") ;
+					shotMover.max = max ;
+					shotMover.min = min ;
 				}
 
 				if (oldDirection == 3){
-					GameObject o = (GameObject)(UnityEngine.Object.Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  ,270  , 0  ) )) ;
-					dynamic _o = o.GetComponent ("ShotMover") ;
-					_o.max = max ;
-					_o.min = min ;
+					GameObject newShot = Instantiate ( swordShot , new Vector3 ( transform.position.x , transform.position.y + 10 , transform.localPosition.z ) , Quaternion.Euler (0  ,270  , 0  ) ) ;
+					dynamic shotMover = newShot.GetComponent ("ShotMover") ;
+					shotMover.max = max ;
+					shotMover.min = min ;
 				}
 				shot = false ;
 			}
@@ -152,8 +151,7 @@ public class EnemyMover : MonoBehaviour
 	if (!swordHit) {
 		CharacterController controller  = (CharacterController)GetComponent ( typeof ( CharacterController ) ) ;
 		CollisionFlags flags  = controller.Move ( moveDirection * Time.deltaTime) ;
-		// Bit 4 is CollisionFlags.Below, set when the controller touches ground.
-		grounded  = ( ( (int) flags ) & 4 ) == 0  ? false  : true  ;
+		grounded  = ( flags & CollisionFlags.Below ) != 0 ;
 		timer ++;
 	}
 	
@@ -165,10 +163,10 @@ public class EnemyMover : MonoBehaviour
 		
 	if (life <= 0){
 		Debug.Log (Time.time + " - The " + this.gameObject.name + " has been defeated!") ;
-		GameObject s  = (GameObject)(UnityEngine.Object.Instantiate ( sparkle , transform.position , Quaternion.identity ) ) ;
+		Instantiate ( sparkle , transform.position , Quaternion.identity ) ;
 		// Calls killPlus by name through reflection on Master.
 		master.GetType().InvokeMember("killPlus", System.Reflection.BindingFlags.InvokeMethod, null, master, new object[]{});
-		UnityEngine.Object.Destroy ( this.gameObject ) ;
+		Destroy ( this.gameObject ) ;
 		}
 	}
 	public virtual void  OnTriggerEnter ( Collider other  ){

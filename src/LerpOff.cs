@@ -18,13 +18,13 @@ public class LerpOff : MonoBehaviour
 		
 		// Slides local x from start to end over speed seconds; Lerp clamps, so x stays at end
 		// afterwards.
-		float color = Mathf.Lerp (start, end, (Time.time - timer) / speed);
-		transform.localPosition = new Vector3(color, transform.localPosition.y, transform.localPosition.z);
+		float x = Mathf.Lerp (start, end, (Time.time - timer) / speed);
+		transform.localPosition = new Vector3(x, transform.localPosition.y, transform.localPosition.z);
 		
 		
 		// Exact compare works because clamped Lerp returns end itself.
-		if(transform.localPosition.x == end && remove == true)
-			UnityEngine.Object.Destroy ( this.gameObject ) ;
+		if(transform.localPosition.x == end && remove)
+			Destroy ( this.gameObject ) ;
 		
 	}
 } 

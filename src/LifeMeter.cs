@@ -20,24 +20,24 @@ public class LifeMeter : MonoBehaviour
 		master = GameObject.FindWithTag ("Master").GetComponent("Master");
 		
 		// Ratio of the window width to height, kept for reference.
-		currentRatio = (((float)Screen.width + (float)0) / ((float)Screen.height + (float)0));
+		currentRatio = (float)Screen.width / Screen.height;
 		
 		// Width a 4:3 view would have at this height.
-		float width = (((float)Screen.height + (float)0) * 1.3333f);
+		float width = Screen.height * 1.3333f;
 		
 		
 		// Share of the real width a 4:3 area takes; 1.0 at 4:3, about 0.75 at 16:9.
-		float offByString = width / ((float)Screen.width + (float)0);
+		float widthShare = width / Screen.width;
 		
 		// Level 2 keeps the layout set in the scene.
 		if (((dynamic)master).level != 2) {
 			
 			// Moves and narrows the meter so it keeps its place in a 4:3 frame; at 16:9 x becomes
 			// 0.81 and scale 0.375.
-			float aspect = (0.50f + 0.41f * offByString);
-			transform.position = new Vector3(aspect, transform.position.y, transform.position.z);
-			float final1 = 0.5f * offByString;
-			transform.localScale = new Vector3(final1, transform.localScale.y, transform.localScale.z);
+			float meterX = 0.50f + 0.41f * widthShare;
+			transform.position = new Vector3(meterX, transform.position.y, transform.position.z);
+			float meterScale = 0.5f * widthShare;
+			transform.localScale = new Vector3(meterScale, transform.localScale.y, transform.localScale.z);
 		}
 	}
 
