@@ -78,7 +78,7 @@ public class LinkWalker : MonoBehaviour
         // dying; gravity is not applied in those states either.
         if (!this.attack && this.stairs == 0 && !this.item && !this.triforce && !this.death)
         {
-            this.moveDirection = new Vector3(0, 0, 0);
+            this.moveDirection = Vector3.zero;
             // direction picks which way the camera faces: 0 uses input as is, 1 and 3 swap the
             // axes with opposite signs, 2 inverts both, so "up" on the stick stays "up" on screen.
             if (this.direction == 0)
@@ -87,10 +87,8 @@ public class LinkWalker : MonoBehaviour
                 // along the vertical axis only; movement is always four-way.
                 if (Input.GetAxis("Horizontal") != 0)
                     this.moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0, 0);
-                ;
                 if (Input.GetAxis("Vertical") != 0)
                     this.moveDirection = new Vector3(0, 0, Input.GetAxis("Vertical"));
-                ;
                 this.leftRight = Input.GetAxis("Horizontal");
                 this.upDown = Input.GetAxis("Vertical");
             }
@@ -103,13 +101,11 @@ public class LinkWalker : MonoBehaviour
                         this.moveDirection = new Vector3(0, 0, -Input.GetAxis("Horizontal"));
                         this.upDown = -Input.GetAxis("Horizontal");
                     }
-                    ;
                     if (Input.GetAxis("Vertical") != 0)
                     {
                         this.moveDirection = new Vector3(Input.GetAxis("Vertical"), 0, 0);
                         this.leftRight = Input.GetAxis("Vertical");
                     }
-                    ;
                 }
                 else
                 {
@@ -120,13 +116,11 @@ public class LinkWalker : MonoBehaviour
                             this.moveDirection = new Vector3(-Input.GetAxis("Horizontal"), 0, 0);
                             this.leftRight = -Input.GetAxis("Horizontal");
                         }
-                        ;
                         if (Input.GetAxis("Vertical") != 0)
                         {
                             this.moveDirection = new Vector3(0, 0, -Input.GetAxis("Vertical"));
                             this.upDown = -Input.GetAxis("Vertical");
                         }
-                        ;
                     }
                     else
                     {
@@ -135,19 +129,14 @@ public class LinkWalker : MonoBehaviour
                             this.moveDirection = new Vector3(0, 0, Input.GetAxis("Horizontal"));
                             this.upDown = Input.GetAxis("Horizontal");
                         }
-                        ;
                         if (Input.GetAxis("Vertical") != 0)
                         {
                             this.moveDirection = new Vector3(-Input.GetAxis("Vertical"), 0, 0);
                             this.leftRight = -Input.GetAxis("Vertical");
                         }
-                        ;
                     }
-                    ;
                 }
-                ;
             }
-            ;
             // The input vector is rotated into world space by the hero's own rotation before
             // scaling, so any rotation on the hero also turns the controls.
             this.moveDirection = this.transform.TransformDirection(this.moveDirection);
@@ -157,14 +146,13 @@ public class LinkWalker : MonoBehaviour
             // e.g. 20 * 0.016 = 0.32 units/s.
             this.moveDirection.y -= (this.gravity * Time.deltaTime);
             CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
-            CollisionFlags flags = controller.Move((this.moveDirection * Time.deltaTime));
+            controller.Move((this.moveDirection * Time.deltaTime));
         }
 
-        ;
         // The 0.025 s margin on top of nextAttack means a new slash needs attackRate plus 0.025 s
         // since the last one; with attackRate 0.5 a slash at t=10.0 blocks the next until after
         // t=10.525.
-        if ((((Input.GetButtonDown("Attack") && !(Time.time <= (this.nextAttack + 0.025f))) && this.swordOn) && this.stairs == 0) && !this.item && !this.triforce)
+        if (Input.GetButtonDown("Attack") && Time.time > this.nextAttack + 0.025f && this.swordOn && this.stairs == 0 && !this.item && !this.triforce)
         {
             GetComponent<AudioSource>().PlayOneShot(this.swordSound);
             this.nextAttack = (Time.time + this.attackRate);
@@ -180,7 +168,6 @@ public class LinkWalker : MonoBehaviour
                 this.attack = false;
         }
 
-        ;
         // enemy is the invulnerability flag: after a hit, further Enemy and Projectile contacts
         // are ignored until enemyTimer seconds (0.5 by default) have passed.
         if (this.enemy && !((Time.time - this.enemyTime) <= this.enemyTimer))
@@ -196,10 +183,8 @@ public class LinkWalker : MonoBehaviour
     {
         if (((other).gameObject.tag == "Enemy" && !this.enemy))
             this.EnemyHurt(((other).gameObject));
-        ;
         if (((other).gameObject.tag == "Projectile" && !this.enemy))
             this.ProjectileHurt(((other).gameObject));
-        ;
         if ((other).gameObject.tag == "Stairs")
         {
             // Entrances are refused while any justGot flag on master is set, so the hero arriving
@@ -214,37 +199,28 @@ public class LinkWalker : MonoBehaviour
                     this.played = true;
                 }
 
-                ;
                 // The teleport happens only after stairsTime; during the wait stairs is 1, which
                 // blocks movement, attacks and other stair triggers.
                 yield return new WaitForSeconds(this.stairsTime);
                 Debug.Log((RuntimeServices.op_Addition((RuntimeServices.op_Addition((RuntimeServices.op_Addition(Time.time, " - Link entered through ")), other.name)), ".")));
                 if (other.name == "Entrance1")
                     transform.position = new Vector3(0, 5.05f, -170);
-                ;
                 if (other.name == "Entrance2")
                     transform.position = new Vector3(-160, 5.05f, -170);
-                ;
                 if (other.name == "Entrance3")
                     transform.position = new Vector3(160, 5.05f, -170);
-                ;
                 if (other.name == "RoadEntrance4")
                     transform.position = new Vector3(1280, 5.05f, -20);
-                ;
                 if (other.name == "RoadEntrance3")
                     transform.position = new Vector3(1120, 5.05f, -20);
-                ;
                 if (other.name == "RoadEntrance2")
                     transform.position = new Vector3(960, 5.05f, -20);
-                ;
                 if (other.name == "RoadEntrance1")
                     transform.position = new Vector3(800, 5.05f, -20);
-                ;
                 this.played = false;
                 this.stairs = 0;
             }
 
-            ;
             // The justGot flags alone also satisfy this condition, so touching any Stairs object
             // after collecting a relic runs the exit sequence even without a matching exit name or
             // a free stairs state.
@@ -258,31 +234,23 @@ public class LinkWalker : MonoBehaviour
                     this.played = true;
                 }
 
-                ;
                 // A 0.1 s wait before moving, then the rest of stairsTime afterward, so the total
                 // delay still equals stairsTime.
                 yield return new WaitForSeconds(0.1f);
                 if (other.name == "Exit1")
                     transform.position = new Vector3(-35, 5.05f, 35);
-                ;
                 if (other.name == "Exit2")
                     transform.position = new Vector3(-165, 5.05f, 165);
-                ;
                 if (other.name == "Exit3")
                     transform.position = new Vector3(195, 5.05f, 165);
-                ;
                 if (other.name == "RoadExit1")
                     transform.position = new Vector3(645, 5.05f, 5);
-                ;
                 if (other.name == "RoadExit2")
                     transform.position = new Vector3(505, 5.05f, 25);
-                ;
                 if (other.name == "RoadExit3")
                     transform.position = new Vector3(295, 5.05f, 25);
-                ;
                 if (other.name == "RoadExit4")
                     transform.position = new Vector3(125, 5.05f, 5);
-                ;
                 yield return new WaitForSeconds((this.stairsTime - 0.1f));
                 GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().Play();
                 this.played = false;
@@ -295,7 +263,6 @@ public class LinkWalker : MonoBehaviour
                 this.stairs = 0;
             }
 
-            ;
             // Area loads require stairs to be 0, so they cannot start in the middle of a stair
             // teleport.
             if ((other.name == "LostHills" || other.name == "Dungeon1-1" || other.name == "Dungeon1-2" || other.name == "LostWoods" || other.name == "Dungeon2-1" || other.name == "Dungeon2-2" || other.name == "LostRoads" || other.name == "Dungeon3-1" || other.name == "Dungeon3-2") && this.stairs == 0)
@@ -306,7 +273,7 @@ public class LinkWalker : MonoBehaviour
                 {
                     // The fade object is spawned first and the scene loads only after fadeTime,
                     // giving the fade time to play.
-                    GameObject newFadeOut1 = Instantiate(this.fadeOut, new Vector3(-160, 20, -120), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(-160, 20, -120), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 3);
                     // counterReset is invoked only for LostHills, Dungeon1-1, Dungeon1-2 and
@@ -315,58 +282,52 @@ public class LinkWalker : MonoBehaviour
                     Application.LoadLevel("LostHills");
                 }
 
-                ;
                 if (other.name == "Dungeon1-1")
                 {
-                    GameObject newFadeOut2 = Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 4);
                     UnityRuntimeServices.Invoke(this.master, "counterReset", new object[] {}, typeof(MonoBehaviour));
                     Application.LoadLevel("Dungeon1-1");
                 }
 
-                ;
                 if (other.name == "Dungeon1-2")
                 {
-                    GameObject newFadeOut3 = Instantiate(this.fadeOut, new Vector3(0, 100, 0), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 100, 0), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 5);
                     UnityRuntimeServices.Invoke(this.master, "counterReset", new object[] {}, typeof(MonoBehaviour));
                     Application.LoadLevel("Dungeon1-2");
                 }
 
-                ;
                 if (other.name == "LostWoods")
                 {
-                    GameObject newFadeOut4 = Instantiate(this.fadeOut, new Vector3(160, 20, -120), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(160, 20, -120), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 6);
                     UnityRuntimeServices.Invoke(this.master, "counterReset", new object[] {}, typeof(MonoBehaviour));
                     Application.LoadLevel("LostWoods");
                 }
 
-                ;
                 if (other.name == "Dungeon2-1")
                 {
-                    GameObject newFadeOut5 = Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 7);
                     Application.LoadLevel("Dungeon2-1");
                 }
 
-                ;
                 if (other.name == "Dungeon2-2")
                 {
-                    GameObject newFadeOut6 = Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 8);
                     Application.LoadLevel("Dungeon2-2");
                 }
 
-                ;
                 if (other.name == "LostRoads")
                 {
-                    GameObject newFadeOut7 = Instantiate(this.fadeOut, new Vector3(0, 20, -120), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 20, -120), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     // roadsEntered is invoked before level is set to 9.
                     UnityRuntimeServices.Invoke(this.master, "roadsEntered", new object[] {}, typeof(MonoBehaviour));
@@ -374,29 +335,25 @@ public class LinkWalker : MonoBehaviour
                     Application.LoadLevel("LostRoads");
                 }
 
-                ;
                 if (other.name == "Dungeon3-1")
                 {
-                    GameObject newFadeOut8 = Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 10);
                     Application.LoadLevel("Dungeon3-1");
                 }
 
-                ;
                 if (other.name == "Dungeon3-2")
                 {
-                    GameObject newFadeOut9 = Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
+                    Instantiate(this.fadeOut, new Vector3(0, 10, 0), Quaternion.identity);
                     yield return new WaitForSeconds(this.fadeTime);
                     RuntimeServices.SetProperty(this.master, "level", 11);
                     Application.LoadLevel("Dungeon3-2");
                 }
             }
 
-            ;
         }
 
-        ;
         // Refused while item is already set, so a second trigger entry during a pickup is not
         // taken as an item.
         if (((other).gameObject.tag == "Item" && !this.item))
@@ -409,7 +366,6 @@ public class LinkWalker : MonoBehaviour
                 this.played = true;
             }
 
-            ;
             (other).gameObject.GetComponent<Renderer>().material.color = Color.clear;
             yield return new WaitForSeconds(this.itemTime);
             // Every Item pickup grants the sword, whatever its name.
@@ -420,7 +376,6 @@ public class LinkWalker : MonoBehaviour
             Destroy((other).gameObject);
         }
 
-        ;
         if ((other).gameObject.tag == "Heart")
         {
             Debug.Log((RuntimeServices.op_Addition((RuntimeServices.op_Addition((RuntimeServices.op_Addition(Time.time, " - Link picked up the ")), other.name)), ".")));
@@ -431,13 +386,11 @@ public class LinkWalker : MonoBehaviour
                 this.played = true;
             }
 
-            ;
             // played is reset right after the heart sound, so hearts never block later sounds.
             this.played = false;
             Destroy((other).gameObject);
         }
 
-        ;
         // Refused while triforce is already set, so a trigger entered during the relic sequence
         // does not run this block again.
         if (((other).gameObject.tag == "Triforce" && !this.triforce))
@@ -451,18 +404,17 @@ public class LinkWalker : MonoBehaviour
             GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().Stop();
             // The name is kept before the wait so the branch below still knows which relic was
             // taken.
-            var TriforceName = other.name;
+            string triforceName = other.name;
             if (!this.played)
             {
                 GetComponent<AudioSource>().PlayOneShot(this.triforceSound);
                 this.played = true;
             }
 
-            ;
             (other).gameObject.GetComponent<Renderer>().material.color = Color.clear;
-            GameObject newPanOut = Instantiate(this.panOut, new Vector3(0, 3, 0), Quaternion.identity);
+            Instantiate(this.panOut, new Vector3(0, 3, 0), Quaternion.identity);
             yield return new WaitForSeconds(this.triforceTime);
-            if (TriforceName == "Triforce 1")
+            if (triforceName == "Triforce 1")
             {
                 UnityRuntimeServices.Invoke(this.master, "triforce1Got", new object[] {}, typeof(MonoBehaviour));
                 // Reaching three relics goes to the credits at level 12; otherwise back to the
@@ -479,8 +431,7 @@ public class LinkWalker : MonoBehaviour
                 }
             }
 
-            ;
-            if (TriforceName == "Triforce 2")
+            if (triforceName == "Triforce 2")
             {
                 UnityRuntimeServices.Invoke(this.master, "triforce2Got", new object[] {}, typeof(MonoBehaviour));
                 if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.master, "triforceCount"), 3))
@@ -495,8 +446,7 @@ public class LinkWalker : MonoBehaviour
                 }
             }
 
-            ;
-            if (TriforceName == "Triforce 3")
+            if (triforceName == "Triforce 3")
             {
                 UnityRuntimeServices.Invoke(this.master, "triforce3Got", new object[] {}, typeof(MonoBehaviour));
                 if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.master, "triforceCount"), 3))
@@ -511,7 +461,6 @@ public class LinkWalker : MonoBehaviour
                 }
             }
 
-            ;
             this.played = false;
             this.triforce = false;
             Destroy((other).gameObject);
@@ -530,10 +479,8 @@ public class LinkWalker : MonoBehaviour
     {
         if (((other).gameObject.tag == "Enemy" && !this.enemy))
             this.EnemyHurt(((other).gameObject));
-        ;
         if (((other).gameObject.tag == "Projectile" && !this.enemy))
             this.ProjectileHurt(((other).gameObject));
-        ;
     }
 
     /// <summary>
@@ -548,7 +495,6 @@ public class LinkWalker : MonoBehaviour
         // Death starts as soon as life equals 0 exactly; a value below 0 does not trigger it.
         if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.master, "life"), 0))
             this.StartCoroutine(this.Death());
-        ;
         // Set after starting Death so a hit on the last heart still starts the invulnerability
         // timer.
         this.enemy = true;
@@ -556,7 +502,6 @@ public class LinkWalker : MonoBehaviour
         object projectileParent = UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(other, "transform"), "parent"), "gameObject");
         if (!(projectileParent is UnityEngine.Object))
             projectileParent = RuntimeServices.Coerce(projectileParent, typeof(UnityEngine.Object));
-        ;
         Destroy((UnityEngine.Object)projectileParent);
         if (!this.death)
         {
@@ -575,7 +520,6 @@ public class LinkWalker : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot(this.hurtSound);
         if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(this.master, "life"), 0))
             this.StartCoroutine(this.Death());
-        ;
         this.enemy = true;
         this.enemyTime = Time.time;
         // Death sets death before its first yield, so a fatal hit gets no knockback.
@@ -602,10 +546,9 @@ public class LinkWalker : MonoBehaviour
             this.played = true;
         }
 
-        ;
         yield return new WaitForSeconds(this.deathTime);
         this.graphic.GetComponent<Renderer>().material.color = Color.clear;
-        GameObject newSparkle = Instantiate(this.sparkle, transform.position, Quaternion.identity);
+        Instantiate(this.sparkle, transform.position, Quaternion.identity);
         yield return new WaitForSeconds(this.postDeathTime);
         this.played = false;
         this.death = false;
