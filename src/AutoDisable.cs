@@ -6,9 +6,6 @@ using UnityScript.Lang;
 [Serializable]
 public class AutoDisable : MonoBehaviour
 {
-
-
-	/// extends MonoBehaviour
 	public AutoDisable()
 	{
 	}

@@ -12,7 +12,6 @@ public class AutoTyper : MonoBehaviour
 
 	public string typedMessage;
 
-	/// extends MonoBehaviour
 	public AutoTyper()
 	{
 		letterPause = 0.2f;

@@ -12,7 +12,6 @@ public class CameraDeath : MonoBehaviour
 
 	public bool isDead;
 
-	/// extends MonoBehaviour
 	public CameraDeath()
 	{
 	}

@@ -37,7 +37,6 @@ public class CameraFollow : MonoBehaviour
 
 	public object master;
 
-	/// extends MonoBehaviour
 	public CameraFollow()
 	{
 		// The flags start in the lower middle area, matching a camera that starts at x 0 and z 0.

@@ -8,7 +8,6 @@ public class CharacterRotate : MonoBehaviour
 {
 	public float speed;
 
-	/// extends MonoBehaviour
 	public CharacterRotate()
 	{
 		speed = 1f;

@@ -20,7 +20,6 @@ public class DestroyObjects : MonoBehaviour
 
 	public bool three;
 
-	/// extends MonoBehaviour
 	public DestroyObjects()
 	{
 	}

@@ -32,7 +32,6 @@ public class EnemyAnimation : MonoBehaviour
 
 	public Texture hurtEnemy;
 
-	/// extends MonoBehaviour
 	public EnemyAnimation()
 	{
 		rowCount = 4;

@@ -44,7 +44,6 @@ public class EnemyCreated : MonoBehaviour
 
 	public object master;
 
-	/// extends MonoBehaviour
 	public EnemyCreated()
 	{
 		enemyNumber = 1;

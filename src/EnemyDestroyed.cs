@@ -14,7 +14,6 @@ public class EnemyDestroyed : MonoBehaviour
 
 	public GameObject heartDrop;
 
-	/// extends MonoBehaviour
 	public EnemyDestroyed()
 	{
 		totalTime = 0.5f;
